@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HoopCosmetic : MonoBehaviour {
+
+	public GameObject[] hoopStyles;
+}
