@@ -220,6 +220,8 @@ namespace UnityEngine
 		public Material sharedMaterial { get => material; set => mat = value; }
 	}
 
+	public sealed class MeshRenderer : Renderer { }
+
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
