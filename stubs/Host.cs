@@ -125,7 +125,8 @@ namespace UnityEngine
 
 		public static void Trigger(GameObject target, GameObject other)
 		{
-			if (target.activeInHierarchy) SendAll(target, "OnTriggerEnter", other.GetComponent<Collider>());
+			var collider = other.GetComponent<Collider>();
+			if (target.activeInHierarchy && other.activeInHierarchy && collider.enabled) SendAll(target, "OnTriggerEnter", collider);
 		}
 
 		public static void Collide(GameObject target, GameObject other)
@@ -326,10 +327,10 @@ namespace UnityEngine
 			foreach (var c in go.components.ToList())
 			{
 				if (nowActive) Wake(c);
-				else if (c is Behaviour b && b.running)
+				else
 				{
-					Disable(b);
-					if (b is MonoBehaviour m) StopCoroutines(co => co.owner == m);
+					if (c is Behaviour b && b.running) Disable(b);
+					if (c is MonoBehaviour m) StopCoroutines(co => co.owner == m);
 				}
 			}
 			foreach (Transform child in go.transform)
