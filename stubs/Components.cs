@@ -11,10 +11,9 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; } = Host.FrameTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount => Host.frame;
 	}
 
-	public enum KeyCode { None, Space, Escape, Return }
+	public enum KeyCode { None, Space }
 
 	public static class Input
 	{
@@ -66,43 +65,27 @@ namespace UnityEngine
 			return new Vector3(Screen.width / 2f + local.x * PixelsPerUnit, Screen.height / 2f + local.y * PixelsPerUnit, local.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			var local = new Vector3((position.x - Screen.width / 2f) / PixelsPerUnit, (position.y - Screen.height / 2f) / PixelsPerUnit, position.z);
-			return transform.rotation * local + transform.position;
-		}
 	}
 
 	// ---- plain physics: gravity, and one ground plane at y = 0 ----
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1, sleepThreshold = 0.005f;
-		public bool useGravity = true, isKinematic;
+		public bool useGravity = true;
 		public Quaternion inertiaTensorRotation = Quaternion.identity;
 		internal Vector3 force, torque;
 		internal bool touching;
 
-		public void AddForce(Vector3 value, ForceMode mode = ForceMode.Force)
-		{
-			if (mode == ForceMode.Force) force += value / mass;
-			else if (mode == ForceMode.Acceleration) force += value;
-			else velocity += mode == ForceMode.Impulse ? value / mass : value;
-		}
+		public void AddForce(Vector3 value) => force += value / mass;
 
-		public void AddTorque(Vector3 value, ForceMode mode = ForceMode.Force)
-		{
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque += value;
-			else angularVelocity += value;
-		}
+		public void AddTorque(Vector3 value) => torque += value;
 	}
 
 	public sealed class PhysicMaterial : Object
 	{
-		public float bounciness, dynamicFriction = 0.6f, staticFriction = 0.6f;
+		public float bounciness;
 	}
 
 	public class Collider : Component
@@ -111,15 +94,11 @@ namespace UnityEngine
 		public PhysicMaterial material;
 	}
 
-	public sealed class BoxCollider : Collider
-	{
-		public Vector3 center, size = Vector3.one;
-	}
+	public sealed class BoxCollider : Collider { }
 
 	public sealed class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		public Vector3 center;
 	}
 
 	public sealed class Collision
@@ -141,15 +120,12 @@ namespace UnityEngine
 		{
 			foreach (var body in Host.components.OfType<Rigidbody>().Where(b => b.gameObject.activeInHierarchy).ToList())
 			{
-				if (!body.isKinematic)
-				{
-					body.velocity += (body.force + (body.useGravity ? gravity : Vector3.zero)) * dt;
-					body.angularVelocity += body.torque * dt;
-					Transform t = body.transform;
-					t.position += body.velocity * dt;
-					float turn = body.angularVelocity.magnitude * dt * Mathf.Rad2Deg;
-					if (turn > 0) t.rotation = Quaternion.AngleAxis(turn, body.angularVelocity.normalized) * t.rotation;
-				}
+				body.velocity += (body.force + (body.useGravity ? gravity : Vector3.zero)) * dt;
+				body.angularVelocity += body.torque * dt;
+				Transform t = body.transform;
+				t.position += body.velocity * dt;
+				float turn = body.angularVelocity.magnitude * dt * Mathf.Rad2Deg;
+				if (turn > 0) t.rotation = Quaternion.AngleAxis(turn, body.angularVelocity.normalized) * t.rotation;
 				body.force = body.torque = Vector3.zero;
 				Land(body);
 			}
@@ -192,16 +168,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 
-		public Material() { }
-
-		public Material(Material source)
-		{
-			name = source.name;
-			color = source.color;
-			mainTexture = source.mainTexture;
-			floats = new Dictionary<string, float>(source.floats);
-		}
-
 		public void SetFloat(string property, float value) => floats[property] = value;
 		public float GetFloat(string property) => floats.TryGetValue(property, out var v) ? v : 0;
 	}
@@ -217,7 +183,6 @@ namespace UnityEngine
 		public bool enabled = true;
 
 		public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
-		public Material sharedMaterial { get => material; set => mat = value; }
 	}
 
 	public sealed class MeshRenderer : Renderer { }
@@ -246,9 +211,6 @@ namespace UnityEngine
 		bool playing;
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop;
-		/// <summary>The last clip played with PlayOneShot.</summary>
-		public AudioClip lastOneShot;
 
 		public bool isPlaying => playing && isActiveAndEnabled;
 
@@ -259,10 +221,7 @@ namespace UnityEngine
 
 		public void Stop() => playing = false;
 
-		public void PlayOneShot(AudioClip oneShot, float volumeScale = 1)
-		{
-			if (isActiveAndEnabled) lastOneShot = oneShot;
-		}
+		public void PlayOneShot(AudioClip oneShot) { }
 	}
 
 	public sealed class Animator : Behaviour
@@ -273,6 +232,5 @@ namespace UnityEngine
 		public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
 		public void SetInteger(string name, int value) => parameters[name] = value;
 		public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
-		public void SetTrigger(string name) => parameters[name] = true;
 	}
 }

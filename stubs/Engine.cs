@@ -58,8 +58,6 @@ namespace UnityEngine
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !destroyed && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 
-		public bool CompareTag(string other) => tag == other;
-
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
@@ -109,7 +107,6 @@ namespace UnityEngine
 		public string tag { get => owner.tag; set => owner.tag = value; }
 		public override string name { get => owner.name; set => owner.name = value; }
 
-		public bool CompareTag(string other) => owner.tag == other;
 		public T GetComponent<T>() => owner.GetComponent<T>();
 		public T[] GetComponents<T>() => owner.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
@@ -137,25 +134,17 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
-		public Coroutine StartCoroutine(string methodName) => Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName), methodName);
+		public Coroutine StartCoroutine(string methodName) => Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName));
 
 		public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(c => c == routine);
 
 		public void StopCoroutine(IEnumerator routine) => Host.StopCoroutines(c => c.owner == this && c.routine == routine);
 
-		public void StopCoroutine(string methodName) => Host.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-
-		public void StopAllCoroutines() => Host.StopCoroutines(c => c.owner == this);
-
 		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time });
 
 		public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-
-		public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
-
-		public bool IsInvoking(string methodName) => Host.invokes.Any(i => i.owner == this && i.method == methodName);
 
 		public static void print(object message) => Debug.Log(message);
 	}
@@ -166,7 +155,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal object waitFor;
 		internal int yieldedFrame;
 		internal double resumeAt;
@@ -236,7 +224,6 @@ namespace UnityEngine
 		public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 up
 		{
@@ -249,8 +236,6 @@ namespace UnityEngine
 		public int childCount => children.Count;
 
 		public Transform GetChild(int index) => children[index];
-
-		public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

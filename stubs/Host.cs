@@ -64,14 +64,10 @@ namespace UnityEngine
 				if (!c.destroyed && c.owner.activeInHierarchy) Wake(c);
 		}
 
-		public static void Seed(int seed) => Random.InitState(seed);
-
 		public static GameObject Find(string name) =>
 			objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? objects.FirstOrDefault(o => o.name == name);
 
 		public static Component Find(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-
-		public static T Find<T>() where T : Component => (T)Find(typeof(T));
 
 		// ---- the player's part ----
 
@@ -108,7 +104,7 @@ namespace UnityEngine
 		{
 			Input.held = Input.down = true;
 			foreach (var handler in target.GetComponents<IPointerDownHandler>())
-				Guard(() => handler.OnPointerDown(new PointerEventData(EventSystem.current) { position = Input.mousePosition }));
+				Guard(() => handler.OnPointerDown(new PointerEventData(EventSystem.current)));
 			if (HasEnabledCollider(target))
 			{
 				pressed = target;
@@ -202,14 +198,14 @@ namespace UnityEngine
 
 		// ---- coroutines and invocations ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.Log("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -227,7 +223,7 @@ namespace UnityEngine
 				return;
 			}
 			object wait = co.routine.Current;
-			if (wait is IEnumerator nested) wait = StartCoroutine(co.owner, nested, null);
+			if (wait is IEnumerator nested) wait = StartCoroutine(co.owner, nested);
 			co.waitFor = wait;
 			co.yieldedFrame = wait is WaitForFixedUpdate ? fixedStep : frame;
 			if (wait is WaitForSeconds s) co.resumeAt = time + s.seconds;
@@ -268,7 +264,7 @@ namespace UnityEngine
 			}
 			if (method == null) return;
 			var result = Guard(() => method.Invoke(target, args));
-			if (result is IEnumerator routine && target is MonoBehaviour owner) StartCoroutine(owner, routine, message);
+			if (result is IEnumerator routine && target is MonoBehaviour owner) StartCoroutine(owner, routine);
 		}
 
 		static void SendAll(GameObject target, string message, params object[] args)

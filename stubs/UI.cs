@@ -34,7 +34,6 @@ namespace UnityEngine.EventSystems
 	public sealed class PointerEventData
 	{
 		public PointerEventData(EventSystem eventSystem) { }
-		public Vector2 position { get; set; }
 	}
 
 	public interface IPointerDownHandler
