@@ -47,6 +47,7 @@ static bool Run(string[] w)
 		case "move" when w.Length == 3: Host.PointerMove(F(1), F(2)); return true;
 		case "up" when w.Length == 3: Host.PointerUp(F(1), F(2)); return true;
 		case "key" when w.Length == 2 && w[1] == "space": Host.Key(KeyCode.Space); return true;
+		case "refuse" when w.Length == 2 && w[1] == "sign-in": Host.SignInRefused = true; return true;
 		case "press" when w.Length == 2 && Host.Find(w[1]) != null: Host.Press(Host.Find(w[1])); return true;
 		case "trigger" or "collide" when w.Length == 3 && Host.Find(w[1]) != null && Host.Find(w[2]) != null:
 			if (w[0] == "trigger")

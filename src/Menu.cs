@@ -93,6 +93,7 @@ public class Menu : MonoBehaviour
             else
             {
                 camScript.targetFov -= 10;
+                gameObject.SetActive(true);
                 shop.gameObject.GetComponent<ShopMenu>().ShopMusic(false);
                 shop.gameObject.GetComponent<ShopMenu>().Invoke("Close", 1.5f);
             }

@@ -92,6 +92,7 @@ public class ShopTests : Play
 		Assert.True(scene.shop.shopMusic.volume <= 0);
 		Host.Run(0.5f);
 		Assert.False(Shown("Shop"));
+		Assert.True(Shown("Menu") && Shown("MenuBall"));
 		Restart();
 		Assert.Equal(0, scene.saveLoad.gems);
 		Assert.True(scene.saveLoad.ballUnlocks[2]);
