@@ -69,7 +69,7 @@ public class Scene
 			cars[i] = Obj("Car" + i, prefabs);
 			var car = cars[i].AddComponent<Car>();
 			car.speed = 10;
-			car.colors = Mats(3);
+			car.colors = Blanks<Material>(3);
 			cars[i].AddComponent<AudioSource>();
 			Obj("CarBody", cars[i]).AddComponent<MeshRenderer>();
 		}
@@ -143,7 +143,7 @@ public class Scene
 		var bounce = new PhysicMaterial();
 		ball = BallBody("Ball", false, bounce).AddComponent<Ball>();
 		ball.cam = cam;
-		ball.sounds = Clips(13);
+		ball.sounds = Blanks<AudioClip>(13);
 		ball.balloonPop = balloonPop;
 		ball.ballTexture = new Material();
 		ball.bounce = bounce;
@@ -158,7 +158,7 @@ public class Scene
 		ball.audInterface = ballAudio[2];
 		tutorialBall = BallBody("TutorialBall", false, bounce).AddComponent<TutorialBall>();
 		tutorialBall.cam = cam;
-		tutorialBall.sounds = Clips(13);
+		tutorialBall.sounds = Blanks<AudioClip>(13);
 		tutorialBall.ballTexture = new Material();
 		tutorialBall.bounce = bounce;
 		tutorialBall.noAim = tutorialBall.noPower = true;
@@ -168,7 +168,7 @@ public class Scene
 		tutorialBall.audInterface = tutorialAudio[2];
 		menuBall = BallBody("MenuBall", true, bounce).AddComponent<BallMenu>();
 		menuBall.transform.position = new Vector3(0, 0.5f, 3);
-		menuBall.sounds = Clips(4);
+		menuBall.sounds = Blanks<AudioClip>(4);
 		menuBall.bounce = bounce;
 		menuBall.audSource = menuBall.GetComponents<AudioSource>()[0];
 		menuBall.swish = menuBall.GetComponents<AudioSource>()[1];
@@ -205,11 +205,7 @@ public class Scene
 			gm.scoreCount[i] = Obj("Tally" + i, gameStuff).AddComponent<SpriteRenderer>();
 			gm.scoreCount[i].enabled = false;
 		}
-		gm.tally = new Sprite[5];
-		for (int i = 0; i < 5; i++)
-		{
-			gm.tally[i] = new Sprite();
-		}
+		gm.tally = Blanks<Sprite>(5);
 		gm.confetti = Obj("Confetti");
 		for (int i = 0; i < 3; i++)
 		{
@@ -244,7 +240,7 @@ public class Scene
 			var man = Obj("Man" + i, crowd);
 			man.transform.position = new Vector3(-6 + 6 * i, 0, 20);
 			man.AddComponent<Animator>();
-			man.AddComponent<Man>().colour = Mats(2);
+			man.AddComponent<Man>().colour = Blanks<Material>(2);
 			Obj("ManBody" + i, man).AddComponent<MeshRenderer>();
 		}
 
@@ -541,23 +537,14 @@ public class Scene
 		return positions;
 	}
 
-	static AudioClip[] Clips(int count)
+	/// <summary>Blank placeholders for the art and sounds.</summary>
+	static T[] Blanks<T>(int count) where T : new()
 	{
-		var clips = new AudioClip[count];
+		var blanks = new T[count];
 		for (int i = 0; i < count; i++)
 		{
-			clips[i] = new AudioClip();
+			blanks[i] = new T();
 		}
-		return clips;
-	}
-
-	static Material[] Mats(int count)
-	{
-		var materials = new Material[count];
-		for (int i = 0; i < count; i++)
-		{
-			materials[i] = new Material();
-		}
-		return materials;
+		return blanks;
 	}
 }

@@ -102,9 +102,7 @@ public class LevelTests : Play
 		scene.saveLoad.levelsUnlocked[1] = true;
 		scene.saveLoad.Save();
 		Restart();
-		Host.PointerDown(300, 960);
-		Host.PointerMove(600, 960);
-		Host.PointerUp(600, 960);
+		Swipe(300);
 		Host.Run(1.5f);
 		Assert.Equal(0, scene.gameManager.courtNum);
 

@@ -8,14 +8,6 @@ public class MenuTests : Play
 {
 	static string TextOf(string name) => Obj(name).GetComponent<Text>().text;
 
-	/// <summary>Swipes across the menu; a swipe to the left (dx below 0) turns to the next court.</summary>
-	static void Swipe(float dx)
-	{
-		Host.PointerDown(540, 960);
-		Host.PointerMove(540 + dx, 960);
-		Host.PointerUp(540 + dx, 960);
-	}
-
 	[Fact]
 	public void StartRestoresTheSaveAndShowsTheLastUnlockedCourt()
 	{

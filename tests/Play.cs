@@ -30,6 +30,14 @@ public abstract class Play : IDisposable
 		Host.PointerUp(x, y);
 	}
 
+	/// <summary>Swipes across the screen; a swipe to the left (dx below 0) turns to the next court or shop category.</summary>
+	protected static void Swipe(float dx)
+	{
+		Host.PointerDown(540, 960);
+		Host.PointerMove(540 + dx, 960);
+		Host.PointerUp(540 + dx, 960);
+	}
+
 	/// <summary>Waits for the ball to be back on the shoot line, then drags back from it and lets go.</summary>
 	protected void Shoot()
 	{

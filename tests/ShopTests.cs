@@ -9,9 +9,7 @@ public class ShopTests : Play
 	{
 		scene.menu.ShopPress(true);
 		Host.Run(1.6f);
-		Host.PointerDown(300, 960);
-		Host.PointerMove(600, 960);
-		Host.PointerUp(600, 960);
+		Swipe(300);
 		Host.Run(1.1f);
 		Assert.Equal("Balls", Obj("CategoryName0").GetComponent<Text>().text);
 		Tap();
