@@ -75,7 +75,7 @@ public class Ball : MonoBehaviour {
 			line.SetActive (false);
 			Launch ();
 		}
-		if (Input.GetKeyDown (KeyCode.Space)) {
+		if (Input.GetKeyDown (KeyCode.Space) && GameManager.instance.lives > 0) {
 			Launch ();
 		}
 		if (launched) {
@@ -236,6 +236,11 @@ public class Ball : MonoBehaviour {
 			r.useGravity = false;
 		}
 		CancelInvoke ("TimeOut");
+		if (fading) {
+			StopCoroutine (fade);
+			fading = false;
+			ResetColor ();
+		}
 		camScan = false;
 		launched = false;
 		ring = false;

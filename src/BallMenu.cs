@@ -114,5 +114,6 @@ public class BallMenu : MonoBehaviour
     void OnDisable()
     {
         CancelInvoke("Reset");
+        CancelInvoke("Force");
     }
 }

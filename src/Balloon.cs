@@ -18,9 +18,10 @@ public class Balloon : MonoBehaviour
         Vector3 newPos = new Vector3(horBoundary, vertBoundary, transform.localPosition.z);
         float tim = 0;
 
-        // Lerp clamps t at 1, so the target is reached exactly. moveSpeed must be positive, or the
-        // loop never ends. For example, 0.01 takes 100 fixed steps.
-        while(transform.localPosition.x != horBoundary || transform.localPosition.y != vertBoundary)
+        // Lerp clamps t at 1, and the vector != allows for rounding, since start + (target - start)
+        // need not equal the target. moveSpeed must be positive, or the loop never ends. For
+        // example, 0.01 takes 100 fixed steps.
+        while(transform.localPosition != newPos)
         {
             transform.localPosition = Vector3.Lerp(startPos, newPos, tim);
             tim += moveSpeed;

@@ -11,6 +11,7 @@ public class Bird : MonoBehaviour
     Animator anim;
 
     Vector3 startPoint;
+    Coroutine move;
 
     void Start()
     {
@@ -29,7 +30,12 @@ public class Bird : MonoBehaviour
             startPoint = transform.position;
             // Offsets x and z by -moveRadius up to moveRadius - 1; height stays the same.
             newPoint = new Vector3(startPoint.x - Random.Range(-moveRadius, moveRadius), startPoint.y, startPoint.z - Random.Range(-moveRadius, moveRadius));
-            StartCoroutine(MoveToPoint());
+            // A 5 s delay can come before the last 5 s move ends; only the new move goes on.
+            if (move != null)
+            {
+                StopCoroutine(move);
+            }
+            move = StartCoroutine(MoveToPoint());
 
             anim.SetBool("Stop", false);
         }

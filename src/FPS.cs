@@ -21,9 +21,10 @@ public class FPS : MonoBehaviour
 		frameCount++;
 		if (Time.time > nextUpdate) 
 		{
-			// Advances in fixed 0.25 s windows from the start time. 15 frames in a window reads as
-			// 60.
+			// Advances in fixed 0.25 s windows from the start time, starting afresh after a hitch
+			// longer than a window. 15 frames in a window reads as 60.
 			nextUpdate += 1.0f/updateRate;
+			if (nextUpdate < Time.time) nextUpdate = Time.time + 1.0f/updateRate;
 			fps = frameCount * updateRate;
 			frameCount = 0;
             tex.text = fps.ToString();

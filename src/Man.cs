@@ -12,6 +12,8 @@ public class Man : MonoBehaviour {
         GetComponentInChildren<Renderer>().material = colour[Random.Range(0, 2)];
         anim = GetComponent<Animator>();
         anim.enabled = false;
+        // OnEnable has already scheduled a Jump on the first activation; keep one chain.
+        CancelInvoke("Jump");
         Invoke("Jump", Random.Range(0f, 2f));
 
     }

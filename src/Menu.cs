@@ -55,6 +55,7 @@ public class Menu : MonoBehaviour
             leaderboard.SetBool ("On", trigger);
             canvasAnim.SetBool ("Leave", trigger);
             if (trigger == true) {
+            	CancelInvoke("TurnOffFade");
             	fadeDark.SetActive (true);
                 leaderboard.gameObject.GetComponent<LeaderBoard>().Reset();
                 fadeDark.GetComponent<Animator>().SetBool("FadeOut", false);
@@ -70,6 +71,7 @@ public class Menu : MonoBehaviour
             settings.SetBool("On", trigger);
             if (trigger == true)
             {
+                CancelInvoke("TurnOffFade");
                 fadeDark.SetActive(true);
                 fadeDark.GetComponent<Animator>().SetBool("FadeOut", false);
             }
@@ -115,6 +117,7 @@ public class Menu : MonoBehaviour
             GPG.SetBool("On", trigger);
             if (trigger == true)
             {
+                CancelInvoke("TurnOffFade");
                 fadeDark.SetActive(true);
                 fadeDark.GetComponent<Animator>().SetBool("FadeOut", false);
             }
@@ -136,6 +139,7 @@ public class Menu : MonoBehaviour
             levels.SetBool("On", trigger);
             if (trigger == true)
             {
+                CancelInvoke("TurnOffFade");
                 fadeDark.SetActive(true);
                 fadeDark.GetComponent<Animator>().SetBool("FadeOut", false);
             }
@@ -156,6 +160,7 @@ public class Menu : MonoBehaviour
         helpCards.SetActive(trigger);
         if (trigger == true)
         {
+            CancelInvoke("TurnOffFade");
             fadeDark.SetActive(true);
         }
     }
@@ -164,6 +169,7 @@ public class Menu : MonoBehaviour
         helpCards2.SetActive(trigger);
         if (trigger == true)
         {
+            CancelInvoke("TurnOffFade");
             fadeDark.SetActive(true);
         }
     }
@@ -171,6 +177,7 @@ public class Menu : MonoBehaviour
     {
         if (trigger == true)
         {
+            CancelInvoke("TurnOffFade");
             fadeDark.SetActive(true);
             fadeDark.GetComponent<Image>().raycastTarget = false;
         }

@@ -35,11 +35,10 @@ public class ScrollingText : MonoBehaviour, IPointerDownHandler
     void Start()
     {
 
-        // The saved offset for this wheel is added to its placed position; yValue takes only the
-        // saved value.
+        // The wheel goes to its saved snapped position, which yValue also takes.
         Vector3 temp = new Vector3(0, SaveLoad.instance.letterPositions[letterNum], 0);
         yValue = temp.y;
-        transform.localPosition += temp;
+        transform.localPosition = temp;
 
         // Drag distance is divided by this, so at 1080 px screen height a 108 px drag moves the
         // wheel 100 units.
@@ -52,6 +51,8 @@ public class ScrollingText : MonoBehaviour, IPointerDownHandler
         beginPos = startPos;
         scrollForce = 0;
         go = true;
+        // A new drag ends a snap still running, so it neither overwrites the drag nor saves.
+        StopAllCoroutines();
         
     }
 
@@ -162,7 +163,7 @@ public class ScrollingText : MonoBehaviour, IPointerDownHandler
         }
         yValue = newY;
         transform.localPosition = new Vector3(0, newY, 0);
-        // Stores the absolute snapped y, which Start adds back on the next load.
+        // Stores the absolute snapped y, which Start restores on the next load.
         SaveLoad.instance.letterPositions[letterNum] = yValue;
     }
    

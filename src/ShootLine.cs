@@ -12,17 +12,17 @@ public class ShootLine : MonoBehaviour {
     }
     IEnumerator Swing()
     {
-        while (transform.position != endPoint)
+        // Near the end a step can round to no movement, so it stops within 0.001 and lands on endPoint.
+        while (Vector3.Distance(transform.position, endPoint) > 0.001f)
         {
-            // Each step closes 2 × deltaTime of the remaining arc toward endPoint.
-            transform.position = Vector3.Slerp(transform.position, endPoint, Time.deltaTime * 2);
-
-            Vector3 offset = transform.position - circleCenter;
+            // Each step closes 2 × deltaTime of the remaining arc around circleCenter toward endPoint.
+            Vector3 offset = Vector3.Slerp(transform.position - circleCenter, endPoint - circleCenter, Time.deltaTime * 2);
 
 
-            transform.position = offset;
+            transform.position = circleCenter + offset;
 
             yield return new WaitForSeconds(0.02f);
         }
+        transform.position = endPoint;
     }
 }

@@ -86,7 +86,7 @@ public class TutorialBall : MonoBehaviour {
             line.SetActive(false);
             Launch();
         }
-       if (Input.GetKeyDown(KeyCode.Space))
+       if (Input.GetKeyDown(KeyCode.Space) && GameManager.instance.lives > 0)
         {
             Launch();
         }
@@ -229,8 +229,15 @@ public class TutorialBall : MonoBehaviour {
         {
             trail.Stop();
         }
-        // This drops a pending deferred TimeOut from a basket so the ball isn't reset twice.
+        // This drops a pending deferred TimeOut from a basket, and a running fade, so the ball isn't
+        // reset twice.
         CancelInvoke("TimeOut");
+        if (fading)
+        {
+            StopCoroutine(fade);
+            fading = false;
+            ResetColor();
+        }
         camScan = false;
         launched = false;
         ring = false;

@@ -142,6 +142,8 @@ namespace UnityEngine
 
 		public void StopCoroutine(IEnumerator routine) => Host.StopCoroutines(c => c.owner == this && c.routine == routine);
 
+		public void StopAllCoroutines() => Host.StopCoroutines(c => c.owner == this);
+
 		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time });
 
 		public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);

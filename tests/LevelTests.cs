@@ -133,6 +133,17 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void MovingBalloonTurnsBackAtItsBoundary()
+	{
+		var balloon = Object.Instantiate(scene.levelManager.balloon, new Vector3(-2, 5, 10), Quaternion.identity).GetComponent<Balloon>();
+		balloon.horBoundary = 0.7f;
+		balloon.vertBoundary = 5;
+		balloon.StartMoving();
+		Host.Run(2.5f);
+		Assert.Equal(-0.7f, balloon.horBoundary);
+	}
+
+	[Fact]
 	public void OutOfLivesRestoresWhileAnyLeftThenReplays()
 	{
 		scene.saveLoad.restores = 1;
