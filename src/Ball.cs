@@ -104,10 +104,10 @@ public class Ball : MonoBehaviour {
 			force = (Quaternion.Euler (0, cam.transform.localEulerAngles.y, 0) * new Vector3 (mouseStart.x, 0, mouseStart.y) - Quaternion.Euler (0, cam.transform.localEulerAngles.y, 0) * new Vector3 (mousePos.x, 0, mousePos.y)).normalized;
 
 			// get a distance between mouse start pos and end pos then multiply with up direction
-			float dist = Vector3.Distance ((Vector3)mouseStart, (Vector3)mousePos) * clickMultiplier;
+			float dist = Vector3.Distance (mouseStart, mousePos) * clickMultiplier;
 			
 			//multiply force with the distance between mouse click start and mouse position
-			force = ((force * dist) + Vector3.up * dist * 2.5f) / (float)Screen.height * 800f;
+			force = ((force * dist) + Vector3.up * dist * 2.5f) / Screen.height * 800f;
 		}
 	}
 		
@@ -136,8 +136,8 @@ public class Ball : MonoBehaviour {
 			}
 			r.AddTorque((Quaternion.Euler (0,-90f,0) * force) * 200f);
 
-			float dist = Vector3.Distance ((Vector3)mouseStart, (Vector3)mousePos) * clickMultiplier;
-			force = ((force * dist) + Vector3.up * dist * 2.5f) / (float)Screen.height * 800f;
+			float dist = Vector3.Distance (mouseStart, mousePos) * clickMultiplier;
+			force = ((force * dist) + Vector3.up * dist * 2.5f) / Screen.height * 800f;
 
 			r.AddForce (force);
 

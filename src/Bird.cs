@@ -24,7 +24,7 @@ public class Bird : MonoBehaviour
     {
         // Reschedules first, every 5 to 14 s, so wandering resumes after the parent is
         // reactivated.
-        Invoke("RandomPoint", (float)Random.Range(5, 15));
+        Invoke("RandomPoint", Random.Range(5, 15));
         if (transform.parent.gameObject.activeSelf)
         {
             startPoint = transform.position;

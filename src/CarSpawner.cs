@@ -14,7 +14,7 @@ public class CarSpawner : MonoBehaviour
     {
         int car = Random.Range(0, cars.Length);
 
-        GameObject tempCar = Instantiate(cars[car], transform.position, transform.rotation) as GameObject;
+        GameObject tempCar = Instantiate(cars[car], transform.position, transform.rotation);
         // Parenting to the spawner deactivates cars along with it.
         tempCar.transform.parent = transform;
 

@@ -124,12 +124,12 @@ public class TutorialBall : MonoBehaviour {
         // uses.
         if (Input.GetMouseButton(0))
         {
-            mouseStart = (Vector2)Camera.main.WorldToScreenPoint(GameManager.instance.shootLine.position);
-            mousePos = (Vector2)Input.mousePosition;
+            mouseStart = Camera.main.WorldToScreenPoint(GameManager.instance.shootLine.position);
+            mousePos = Input.mousePosition;
             // Direction runs from the pointer to the shoot line's screen point, turned by the
             // camera yaw and flattened to XZ, so dragging back aims forward.
             force = ((Quaternion.Euler(0, cam.transform.localEulerAngles.y, 0) * new Vector3(mouseStart.x, 0, mouseStart.y) - Quaternion.Euler(0, cam.transform.localEulerAngles.y, 0) * new Vector3(mousePos.x, 0, mousePos.y)).normalized);
-            float distance = Vector3.Distance((Vector3)mouseStart, (Vector3)mousePos) * clickMultiplier;
+            float distance = Vector3.Distance(mouseStart, mousePos) * clickMultiplier;
             // Example: a 50 px drag times 20 gives 1000; on a 1600 px screen that is 500
             // horizontal and 1250 upward.
             force = (force * distance + Vector3.up * distance * 2.5f) / Screen.height * 800;
@@ -153,8 +153,8 @@ public class TutorialBall : MonoBehaviour {
             {
                 audSource.PlayOneShot(sounds[4]);
             }
-            mousePos = (Vector2)Input.mousePosition;
-            mouseStart = (Vector2)Camera.main.WorldToScreenPoint(GameManager.instance.shootLine.position);
+            mousePos = Input.mousePosition;
+            mouseStart = Camera.main.WorldToScreenPoint(GameManager.instance.shootLine.position);
             if (!noAim)
             {
                 force = ((Quaternion.Euler(0, cam.transform.localEulerAngles.y, 0) * new Vector3(mouseStart.x, 0, mouseStart.y) - Quaternion.Euler(0, cam.transform.localEulerAngles.y, 0) * new Vector3(mousePos.x, 0, mousePos.y)).normalized);
@@ -168,7 +168,7 @@ public class TutorialBall : MonoBehaviour {
             float distance;
             if (!noPower)
             {
-                distance = Vector3.Distance((Vector3)mouseStart, (Vector3)mousePos) * clickMultiplier;
+                distance = Vector3.Distance(mouseStart, mousePos) * clickMultiplier;
             } else
             {
                 // With a fixed power the screen height cancels out: about 2.22 horizontal and 5.56
